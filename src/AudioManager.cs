@@ -16,7 +16,7 @@ public class AudioManager : MonoBehaviour
 
     void Start()
     {
-
+        PlayNoise(noiseSFX);
     }
     void Update()
     {

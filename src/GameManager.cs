@@ -11,8 +11,7 @@ public class GameManager : MonoBehaviour
 {
     public List<Button> buttons;
     /// <summary>
-    /// The flags are static, so they stay set when the scene reloads; Restart clears lose, but win
-    /// is never reset here.
+    /// The flags are static, so they stay set when the scene reloads; Restart clears both.
     /// </summary>
     public static bool win = false, lose = false;
 
@@ -104,6 +103,7 @@ public class GameManager : MonoBehaviour
     public void Restart()
     {
         lose = false;
+        win = false;
         loseMessage.gameObject.SetActive(false);
         restart.gameObject.SetActive(false);
 

@@ -59,6 +59,7 @@ public class NoiseVolumeControl : MonoBehaviour
 
             if (takeOut)
             {
+                enemies.RemoveAt(removeLocation);
                 takeOut = false;
             }
 
