@@ -140,7 +140,12 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public void StartCoroutine(IEnumerator routine) => Engine.Run(new Engine.Routine { owner = this, body = routine });
+        public void StartCoroutine(IEnumerator routine)
+        {
+            var started = new Engine.Routine { owner = this, body = routine };
+            Engine.routines.Add(started);
+            Engine.Run(started);
+        }
 
         public void StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Engine.anyInstance).Invoke(this, null));
@@ -214,10 +219,10 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
         {
             var hits = new List<RaycastHit>();
+            var o = ray.origin.N; var d = ray.direction.N;
             foreach (var box in Engine.activeObjects.SelectMany(o => o.components.OfType<BoxCollider>()))
             {
                 float near = 0f, far = maxDistance;
-                var o = ray.origin.N; var d = ray.direction.N;
                 var min = (box.transform.position - box.size * 0.5f).N; var max = (box.transform.position + box.size * 0.5f).N;
                 for (int i = 0; i < 3 && near <= far; i++)
                 {
@@ -299,7 +304,7 @@ namespace UnityEngine
             public double due;
         }
 
-        public static IEnumerable<GameObject> activeObjects => objects.Where(o => o.activeSelf).ToList();
+        public static IEnumerable<GameObject> activeObjects => objects.Where(o => o.activeSelf);
 
         public static void RegisterScene(int buildIndex, Action build) => scenes[buildIndex] = build;
 
@@ -327,7 +332,6 @@ namespace UnityEngine
         /// <summary>Runs a coroutine to its next yield; null waits for the next frame.</summary>
         internal static void Run(Routine r)
         {
-            if (!routines.Contains(r)) routines.Add(r);
             if (!r.body.MoveNext()) { routines.Remove(r); return; }
             r.due = clock + Math.Max((r.body.Current as YieldInstruction)?.seconds ?? 0f, 1e-5);
         }
