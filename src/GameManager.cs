@@ -77,7 +77,7 @@ public class GameManager : MonoBehaviour
             }
 
             // Every trap button being non-interactable means all traps are spent, which loses the
-            // game.
+            // game unless it is already won.
             for(int i = 0; i < buttons.Count; i++)
             {
                 if (buttons[i].interactable == false)
@@ -86,7 +86,7 @@ public class GameManager : MonoBehaviour
                 }
             }
 
-            if (buttonCheck == 0)
+            if (buttonCheck == 0 && !win)
             {
                 lose = true;
                 Debug.Log("MY ISLAND NOW, IDIOT");
@@ -104,6 +104,7 @@ public class GameManager : MonoBehaviour
     {
         lose = false;
         win = false;
+        CharacterOne.radioClicked = false;
         loseMessage.gameObject.SetActive(false);
         restart.gameObject.SetActive(false);
 

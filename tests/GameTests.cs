@@ -190,11 +190,14 @@ public class GameTests
         Get<Button>("Trap 1").Click();
         Wait(2.1f);
         Assert.False(GameManager.win);
+        // The last trap catches the last enemy: a win, not a loss as well.
+        for (int trap = 3; trap <= 6; trap++) Get<Button>("Trap " + trap).Click();
         Get<Button>("Trap 2").Click();
         Wait(2.1f);
         Assert.True(GameManager.win);
         Assert.True(game.winMessage.gameObject.activeSelf);
         Assert.False(GameManager.lose);
+        Assert.False(game.loseMessage.gameObject.activeSelf);
     }
 
     [Fact]
@@ -202,16 +205,20 @@ public class GameTests
     {
         Load(1);
         Get<CharacterOne>("Enemy 1").currLocation = 1;
-        Get<CharacterOne>("Enemy 2").currLocation = 3;
-        for (int trap = 1; trap <= 6; trap++) Get<Button>("Trap " + trap).Click();
+        Get<CharacterOne>("Enemy 2").currLocation = 16;
+        for (int trap = 2; trap <= 6; trap++) Get<Button>("Trap " + trap).Click();
+        Wait(1.1f);
+        // The last trap catches an enemy, so the hit and scream still play when Restart is clicked.
+        Get<Button>("Trap 1").Click();
         Wait(2.1f);
-        Assert.True(GameManager.lose && GameManager.win);
+        Assert.True(GameManager.lose && !GameManager.win);
         Assert.NotNull(GameObject.Find("YOU LOSE"));
 
         Get<Button>("Restart").Click();
         Engine.Step();
         Engine.Step();
         Assert.False(GameManager.lose);
+        Assert.False(CharacterOne.radioClicked);
         Assert.Null(GameObject.Find("YOU WIN!"));
         Assert.Null(GameObject.Find("YOU LOSE"));
         Assert.True(Get<Button>("Trap 1").interactable);
