@@ -63,7 +63,7 @@ public class CameraControls : MonoBehaviour
             // Resetting the start point every tick makes each offset a per-tick delta, not the
             // distance from the first position.
             mouseStart = Input.mousePosition;
-            yield return new WaitForSeconds(0.016666668f);
+            yield return new WaitForSeconds(1f / 60f);
         }
         
     }

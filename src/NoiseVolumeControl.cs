@@ -76,7 +76,7 @@ public class NoiseVolumeControl : MonoBehaviour
 
             // The count is cleared every tick so that it counts only the current matches.
             isTrue = 0;
-            yield return new WaitForSeconds(0.016666668f);
+            yield return new WaitForSeconds(1f / 60f);
         }
     }
 
