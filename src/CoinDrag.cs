@@ -28,7 +28,7 @@ public class CoinDrag : MonoBehaviour
             {
                 // Matching is by name, so any other object with the coin's name also starts a
                 // drag.
-                if (hit.transform.name == Coin.gameObject.name)
+                if (hit.transform.name == Coin.name)
                 {
                     draggingCoin = true;
                 }
@@ -44,18 +44,17 @@ public class CoinDrag : MonoBehaviour
         //If the mouse button is held down, dragging will occur
         if (draggingCoin)
         {
-            RaycastHit[] hit = new RaycastHit[100];
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
             // RaycastAll is used so that the coin or another object in front of the map does not
             // block the map hit.
-            hit = Physics.RaycastAll(ray, 100.0f);
+            RaycastHit[] hits = Physics.RaycastAll(ray, 100.0f);
 
-            for (int i = 0; i < hit.Length; i++)
+            for (int i = 0; i < hits.Length; i++)
             {
-                if (hit[i].transform.name == "Map")
+                if (hits[i].transform.name == "Map")
                 {
-                    Coin.transform.position = hit[i].point;
+                    Coin.transform.position = hits[i].point;
                 }
             }
         }
